@@ -1,0 +1,18 @@
+using UnityEngine;
+namespace Lanravex.Extensions {
+	
+public static class Vector2Extensions { 
+	
+	//______________________________________________________________________________
+	public static Vector2 WithX(this Vector2 vector, float x) {
+		// Returns a new vector; Vector2 is a struct, so the original is untouched.
+		return new Vector2(x, vector.y);
+	}
+		
+	//______________________________________________________________________________
+	public static Vector2 WithY(this Vector2 vector, float y) {
+		return new Vector2(vector.x, y);
+	}
+}
+
+}

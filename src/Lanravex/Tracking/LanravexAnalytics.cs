@@ -1,0 +1,17 @@
+using UnityEngine;
+
+namespace Lanravex.Tracking {
+    public class LanravexAnalytics : MonoBehaviour {
+        [Tooltip("Analytics are disabled by default in the editor; they are always enabled on device")]
+        public bool forceEnabledInEditor;
+
+        protected bool isEnabled;
+
+        /// <summary>
+        /// Subclasses read the protected isEnabled; Awake sets it to true.
+        /// </summary>
+        private void Awake() {
+            isEnabled = true;
+        }
+    }
+}
