@@ -13,6 +13,16 @@ public static class Vector2Extensions {
 	public static Vector2 WithY(this Vector2 vector, float y) {
 		return new Vector2(vector.x, y);
 	}
+		
+	//______________________________________________________________________________
+	public static Vector2 OffsetX(this Vector2 vector, float dx) {
+		return new Vector2(vector.x + dx, vector.y);
+	}
+		
+	//______________________________________________________________________________
+	public static Vector2 OffsetY(this Vector2 vector, float dy) {
+		return new Vector2(vector.x, vector.y + dy);
+	}
 }
 
 }
