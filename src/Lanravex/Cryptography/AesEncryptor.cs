@@ -45,14 +45,10 @@ public static class AesEncryptor {
 				aes.IV = iv;
 				using (var decryptor = aes.CreateDecryptor(aes.Key, aes.IV)) {
 					using (var cryptoStream = new CryptoStream(memoryStream, decryptor, CryptoStreamMode.Read)) {
-						// Sized to the ciphertext length, an upper bound since padding only adds
-						// bytes. The copy keeps just the bytes read.
-						int dataLength = encryptedData.Length - IV_SIZE;
-						byte[] data = new byte[dataLength];
-						int count = cryptoStream.Read(data, 0, dataLength);
-						byte[] result = new byte[count];
-						System.Array.Copy(data, result, count);
-						return result;
+						// One Read may return only part of the plaintext, so copy until the end.
+						var result = new MemoryStream();
+						cryptoStream.CopyTo(result);
+						return result.ToArray();
 					}
 				}
 			}

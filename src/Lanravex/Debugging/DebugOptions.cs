@@ -22,7 +22,7 @@ public class DebugOptions : MonoBehaviour {
 	
 	//_________________________________________________________________________
 	public bool ShouldOverrideSystemLanguage() {
-		return false;
+		return this.overrideSystemLanguage;
 	}
 	
 	//_________________________________________________________________________

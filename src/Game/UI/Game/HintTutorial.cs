@@ -50,7 +50,7 @@ namespace Game.UI.Game
 
             for (int pageIndex = 0; pageIndex < textsPerPage.Length; pageIndex++)
             {
-                for (int values = 0; values < textsPerPage.Length; values++)
+                for (int values = 0; values < textsPerPage[pageIndex].values.Length; values++)
                 {
                     textsPerPage[pageIndex].values[values].SetActive(pageIndex == page);
                 }

@@ -1,0 +1,7 @@
+namespace Game.Constants
+{
+    public static class GameLogs
+    {
+        public static bool SOLUTION = false;
+    }
+}

@@ -1,0 +1,10 @@
+using System;
+
+namespace Game.Levels
+{
+    [Serializable]
+    public class LevelMetadata
+    {
+        public string solutionString;
+    }
+}

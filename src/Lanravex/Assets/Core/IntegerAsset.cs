@@ -1,0 +1,10 @@
+using UnityEngine;
+
+namespace Lanravex.Assets.Core
+{
+    [CreateAssetMenu]
+    public class IntegerAsset : ScriptableObject
+    {
+        public int value;
+    }
+}

@@ -1,0 +1,8 @@
+// Stands in for Unity Analytics' AnalyticsResult.
+namespace UnityEngine.Analytics
+{
+    public enum AnalyticsResult
+    {
+        Ok
+    }
+}

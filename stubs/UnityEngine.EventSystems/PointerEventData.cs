@@ -1,0 +1,14 @@
+// Stands in for Unity's PointerEventData: what a pointer touches.
+namespace UnityEngine.EventSystems
+{
+    public class PointerEventData
+    {
+        public readonly EventSystem eventSystem;
+        public RaycastResult pointerCurrentRaycast;
+
+        public PointerEventData(EventSystem eventSystem)
+        {
+            this.eventSystem = eventSystem;
+        }
+    }
+}

@@ -1,0 +1,10 @@
+// Stands in for Unity IAP's IAppleExtensions: restoring earlier purchases.
+using System;
+
+namespace UnityEngine.Purchasing
+{
+    public interface IAppleExtensions : IStoreExtension
+    {
+        void RestoreTransactions(Action<bool> callback);
+    }
+}

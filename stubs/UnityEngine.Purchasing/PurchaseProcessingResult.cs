@@ -1,0 +1,8 @@
+// Stands in for Unity IAP's PurchaseProcessingResult.
+namespace UnityEngine.Purchasing
+{
+    public enum PurchaseProcessingResult
+    {
+        Complete
+    }
+}

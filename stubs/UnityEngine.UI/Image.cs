@@ -1,0 +1,7 @@
+// Stands in for Unity's UI Image: a coloured area.
+namespace UnityEngine.UI
+{
+    public class Image : Graphic
+    {
+    }
+}

@@ -1,0 +1,71 @@
+// Stands in for Unity's Color: RGBA floats in 0..1.
+using System;
+
+namespace UnityEngine
+{
+    [Serializable]
+    public struct Color
+    {
+        public float r;
+        public float g;
+        public float b;
+        public float a;
+
+        public Color(float r, float g, float b, float a)
+        {
+            this.r = r;
+            this.g = g;
+            this.b = b;
+            this.a = a;
+        }
+
+        public Color(float r, float g, float b) : this(r, g, b, 1)
+        {
+        }
+
+        public static Color clear
+        {
+            get { return new Color(0, 0, 0, 0); }
+        }
+
+        public static Color white
+        {
+            get { return new Color(1, 1, 1); }
+        }
+
+        public static Color black
+        {
+            get { return new Color(0, 0, 0); }
+        }
+
+        public static Color Lerp(Color a, Color b, float t)
+        {
+            return LerpUnclamped(a, b, Mathf.Clamp01(t));
+        }
+
+        public static Color LerpUnclamped(Color a, Color b, float t)
+        {
+            return new Color(a.r + (b.r - a.r) * t, a.g + (b.g - a.g) * t, a.b + (b.b - a.b) * t, a.a + (b.a - a.a) * t);
+        }
+
+        public static Color operator *(Color a, Color b)
+        {
+            return new Color(a.r * b.r, a.g * b.g, a.b * b.b, a.a * b.a);
+        }
+
+        public static bool operator ==(Color a, Color b)
+        {
+            return a.r == b.r && a.g == b.g && a.b == b.b && a.a == b.a;
+        }
+
+        public static bool operator !=(Color a, Color b)
+        {
+            return !(a == b);
+        }
+
+        public override string ToString()
+        {
+            return $"RGBA({r:F3}, {g:F3}, {b:F3}, {a:F3})";
+        }
+    }
+}

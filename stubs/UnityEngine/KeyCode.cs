@@ -1,0 +1,8 @@
+// Stands in for Unity's KeyCode.
+namespace UnityEngine
+{
+    public enum KeyCode
+    {
+        Escape = 27
+    }
+}

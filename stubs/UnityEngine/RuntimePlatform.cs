@@ -1,0 +1,10 @@
+// Stands in for Unity's RuntimePlatform.
+namespace UnityEngine
+{
+    public enum RuntimePlatform
+    {
+        OSXPlayer = 1,
+        IPhonePlayer = 8,
+        Android = 11
+    }
+}

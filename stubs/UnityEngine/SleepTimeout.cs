@@ -1,0 +1,9 @@
+// Stands in for Unity's SleepTimeout constants.
+namespace UnityEngine
+{
+    public static class SleepTimeout
+    {
+        public const int NeverSleep = -1;
+        public const int SystemSetting = -2;
+    }
+}

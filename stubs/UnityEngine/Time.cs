@@ -1,0 +1,14 @@
+// Stands in for Unity's Time: the frame's delta time, capped, and the time since start.
+namespace UnityEngine
+{
+    public static class Time
+    {
+        internal const float DefaultMaximumDeltaTime = 1 / 3f;
+
+        public static float deltaTime { get; internal set; }
+
+        public static float time { get; internal set; }
+
+        public static float maximumDeltaTime { get; set; } = DefaultMaximumDeltaTime;
+    }
+}

@@ -1,0 +1,16 @@
+// Stands in for Unity's Tooltip attribute (inspector help text; no effect here).
+using System;
+
+namespace UnityEngine
+{
+    [AttributeUsage(AttributeTargets.Field)]
+    public sealed class Tooltip : Attribute
+    {
+        public readonly string tooltip;
+
+        public Tooltip(string tooltip)
+        {
+            this.tooltip = tooltip;
+        }
+    }
+}
