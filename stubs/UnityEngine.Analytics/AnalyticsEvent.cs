@@ -19,13 +19,12 @@ namespace UnityEngine.Analytics
 
         public static AnalyticsResult Custom(string customEventName, IDictionary<string, object> eventData)
         {
-            return Print(customEventName, eventData != null && eventData.TryGetValue("level_index", out object index) ? index.ToString() : "-", eventData);
+            return Print(customEventName, eventData.TryGetValue("level_index", out object index) ? index.ToString() : "-", eventData);
         }
 
         private static AnalyticsResult Print(string name, string index, IDictionary<string, object> eventData)
         {
-            string values = string.Join(", ", (eventData ?? new Dictionary<string, object>()).Select(pair => pair.Key + "=" + pair.Value));
-            Console.WriteLine(("Analytics " + name + " " + index + " " + values).TrimEnd());
+            Console.WriteLine("Analytics " + name + " " + index + " " + string.Join(", ", eventData.Select(pair => pair.Key + "=" + pair.Value)));
             return AnalyticsResult.Ok;
         }
     }

@@ -3,12 +3,10 @@ namespace UnityEngine.EventSystems
 {
     public class PointerEventData
     {
-        public readonly EventSystem eventSystem;
         public RaycastResult pointerCurrentRaycast;
 
         public PointerEventData(EventSystem eventSystem)
         {
-            this.eventSystem = eventSystem;
         }
     }
 }

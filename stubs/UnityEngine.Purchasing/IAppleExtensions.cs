@@ -3,7 +3,7 @@ using System;
 
 namespace UnityEngine.Purchasing
 {
-    public interface IAppleExtensions : IStoreExtension
+    public interface IAppleExtensions
     {
         void RestoreTransactions(Action<bool> callback);
     }

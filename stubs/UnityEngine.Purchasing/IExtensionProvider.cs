@@ -3,6 +3,6 @@ namespace UnityEngine.Purchasing
 {
     public interface IExtensionProvider
     {
-        T GetExtension<T>() where T : IStoreExtension;
+        T GetExtension<T>();
     }
 }

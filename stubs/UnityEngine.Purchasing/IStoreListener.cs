@@ -5,8 +5,6 @@ namespace UnityEngine.Purchasing
     {
         void OnInitialized(IStoreController controller, IExtensionProvider extensions);
 
-        void OnInitializeFailed(InitializationFailureReason error);
-
         PurchaseProcessingResult ProcessPurchase(PurchaseEventArgs args);
 
         void OnPurchaseFailed(Product product, PurchaseFailureReason failureReason);

@@ -1,15 +1,13 @@
-// Stands in for Unity IAP's ProductDefinition: a product's id and type.
+// Stands in for Unity IAP's ProductDefinition: a product's id.
 namespace UnityEngine.Purchasing
 {
     public class ProductDefinition
     {
         public readonly string id;
-        public readonly ProductType type;
 
-        public ProductDefinition(string id, ProductType type)
+        public ProductDefinition(string id)
         {
             this.id = id;
-            this.type = type;
         }
     }
 }

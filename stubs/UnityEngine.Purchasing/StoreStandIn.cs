@@ -13,7 +13,7 @@ namespace UnityEngine.Purchasing
         internal StoreStandIn(IStoreListener listener, List<ProductDefinition> definitions)
         {
             this.listener = listener;
-            products = new ProductCollection(definitions.ConvertAll(d => new Product(d, new ProductMetadata("$0.99", 0.99m), true)).ToArray());
+            products = new ProductCollection(definitions.ConvertAll(d => new Product(d, new ProductMetadata("$0.99", 0.99m))).ToArray());
         }
 
         public ProductCollection products { get; }
@@ -30,9 +30,9 @@ namespace UnityEngine.Purchasing
             }
         }
 
-        public T GetExtension<T>() where T : IStoreExtension
+        public T GetExtension<T>()
         {
-            return (T)(IStoreExtension)this;
+            return (T)(object)this;
         }
 
         public void RestoreTransactions(Action<bool> callback)

@@ -5,12 +5,12 @@ namespace UnityEngine
 {
     public class AndroidJavaObject
     {
-        public AndroidJavaObject(string className, params object[] args)
+        internal AndroidJavaObject()
         {
             throw NotAndroid();
         }
 
-        internal static Exception NotAndroid()
+        private static Exception NotAndroid()
         {
             return new PlatformNotSupportedException("Java calls need Android");
         }

@@ -15,7 +15,7 @@ namespace UnityEngine
 
         public static AnimationCurve Linear(float timeStart, float valueStart, float timeEnd, float valueEnd)
         {
-            float slope = timeEnd == timeStart ? 0 : (valueEnd - valueStart) / (timeEnd - timeStart);
+            float slope = (valueEnd - valueStart) / (timeEnd - timeStart);
             return new AnimationCurve(new Keyframe(timeStart, valueStart, 0, slope), new Keyframe(timeEnd, valueEnd, slope, 0));
         }
 
@@ -24,17 +24,8 @@ namespace UnityEngine
             return new AnimationCurve(new Keyframe(timeStart, valueStart), new Keyframe(timeEnd, valueEnd));
         }
 
-        public static AnimationCurve Constant(float timeStart, float timeEnd, float value)
-        {
-            return new AnimationCurve(new Keyframe(timeStart, value), new Keyframe(timeEnd, value));
-        }
-
         public float Evaluate(float time)
         {
-            if (keys.Length == 0)
-            {
-                return 0;
-            }
             if (time <= keys[0].time)
             {
                 return keys[0].value;
@@ -45,10 +36,6 @@ namespace UnityEngine
                 if (time < b.time)
                 {
                     float span = b.time - a.time, s = (time - a.time) / span, s2 = s * s, s3 = s2 * s;
-                    if (float.IsInfinity(a.outTangent) || float.IsInfinity(b.inTangent))
-                    {
-                        return a.value;
-                    }
                     return (2 * s3 - 3 * s2 + 1) * a.value + (s3 - 2 * s2 + s) * span * a.outTangent
                         + (-2 * s3 + 3 * s2) * b.value + (s3 - s2) * span * b.inTangent;
                 }

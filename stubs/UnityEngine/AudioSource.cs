@@ -8,14 +8,9 @@ namespace UnityEngine
         public bool mute;
         public AudioClip clip;
 
-        public void Play()
-        {
-            PlayOneShot(clip);
-        }
-
         public void PlayOneShot(AudioClip clip)
         {
-            if (clip != null && !mute && isActiveAndEnabled)
+            if (clip != null && !mute && enabled && gameObject.activeInHierarchy)
             {
                 Console.WriteLine("Sound " + clip.name);
             }

@@ -1,7 +1,7 @@
 // Stands in for Unity's object copying behind Instantiate: the tree, its components and their serialized state.
 using System;
-using System.Collections;
 using System.Collections.Generic;
+using System.Reflection;
 using System.Runtime.CompilerServices;
 using UnityEngine.Events;
 
@@ -9,17 +9,9 @@ namespace UnityEngine
 {
     internal static class Cloner
     {
-        internal static T Clone<T>(T original, Transform parent, bool placed, Vector3 position, Quaternion rotation) where T : Object
+        internal static GameObject Clone(GameObject source, Transform parent, bool placed, Vector3 position, Quaternion rotation)
         {
             Dictionary<object, object> map = new Dictionary<object, object>(ReferenceEqualityComparer.Instance);
-            GameObject source = original as GameObject ?? (original as Component)?.gameObject;
-            if (source == null)
-            {
-                Object copy = (Object)Activator.CreateInstance(original.GetType(), true);
-                CopyFields(original, copy, map);
-                copy.name = original.name + "(Clone)";
-                return (T)copy;
-            }
             List<Component> sources = new List<Component>();
             GameObject root = Shell(source, null, map, sources);
             root.name = source.name + "(Clone)";
@@ -34,7 +26,7 @@ namespace UnityEngine
                 root.transform.rotation = rotation;
             }
             root.SetActive(source.activeSelf);
-            return (T)map[original];
+            return root;
         }
 
         private static GameObject Shell(GameObject source, Transform parent, Dictionary<object, object> map, List<Component> sources)
@@ -77,7 +69,7 @@ namespace UnityEngine
         {
             for (Type t = from.GetType(); t != typeof(object) && t != typeof(Object) && t != typeof(Component) && t != typeof(Behaviour) && t != typeof(MonoBehaviour); t = t.BaseType)
             {
-                foreach (var field in t.GetFields(System.Reflection.BindingFlags.DeclaredOnly | System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic))
+                foreach (FieldInfo field in t.GetFields(BindingFlags.DeclaredOnly | BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
                 {
                     object value = field.GetValue(from);
                     if (value == null || Copyable(value.GetType()))
@@ -91,7 +83,6 @@ namespace UnityEngine
         private static bool Copyable(Type t)
         {
             return !typeof(Delegate).IsAssignableFrom(t) && (t.IsValueType || t == typeof(string) || t.IsArray || typeof(Object).IsAssignableFrom(t)
-                || t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>)
                 || t.Assembly != typeof(object).Assembly && t.IsDefined(typeof(SerializableAttribute), false));
         }
 
@@ -121,22 +112,9 @@ namespace UnityEngine
             {
                 Array copy = (Array)array.Clone();
                 map[value] = copy;
-                if (array.Rank == 1)
+                for (int i = 0; i < array.Length; i++)
                 {
-                    for (int i = 0; i < array.Length; i++)
-                    {
-                        copy.SetValue(Copy(array.GetValue(i), map), i);
-                    }
-                }
-                return copy;
-            }
-            if (value is IList list)
-            {
-                IList copy = (IList)Activator.CreateInstance(value.GetType());
-                map[value] = copy;
-                foreach (object item in list)
-                {
-                    copy.Add(Copy(item, map));
+                    copy.SetValue(Copy(array.GetValue(i), map), i);
                 }
                 return copy;
             }

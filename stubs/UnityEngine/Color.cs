@@ -1,9 +1,6 @@
 // Stands in for Unity's Color: RGBA floats in 0..1.
-using System;
-
 namespace UnityEngine
 {
-    [Serializable]
     public struct Color
     {
         public float r;
@@ -61,11 +58,6 @@ namespace UnityEngine
         public static bool operator !=(Color a, Color b)
         {
             return !(a == b);
-        }
-
-        public override string ToString()
-        {
-            return $"RGBA({r:F3}, {g:F3}, {b:F3}, {a:F3})";
         }
     }
 }

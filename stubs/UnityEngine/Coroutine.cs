@@ -3,7 +3,7 @@ using System.Collections;
 
 namespace UnityEngine
 {
-    public sealed class Coroutine
+    internal sealed class Coroutine
     {
         internal readonly IEnumerator routine;
         internal readonly int startFrame;

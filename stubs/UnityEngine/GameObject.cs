@@ -1,6 +1,7 @@
 // Stands in for Unity's GameObject: a named node holding components, with its own active flag.
 using System;
 using System.Collections.Generic;
+using System.Linq;
 
 namespace UnityEngine
 {
@@ -24,9 +25,27 @@ namespace UnityEngine
             get { return (Transform)components[0]; }
         }
 
-        public GameObject gameObject
+        public T GetComponent<T>()
         {
-            get { return this; }
+            return components.OfType<T>().FirstOrDefault();
+        }
+
+        public T[] GetComponents<T>()
+        {
+            return components.OfType<T>().ToArray();
+        }
+
+        public T GetComponentInChildren<T>(bool includeInactive = false)
+        {
+            T[] found = GetComponentsInChildren<T>(includeInactive);
+            return found.Length > 0 ? found[0] : default;
+        }
+
+        public T[] GetComponentsInChildren<T>(bool includeInactive = false)
+        {
+            List<T> found = new List<T>();
+            Collect(found, includeInactive);
+            return found.ToArray();
         }
 
         public bool activeSelf
@@ -63,11 +82,11 @@ namespace UnityEngine
             return (T)AddComponent(typeof(T));
         }
 
-        public Component AddComponent(Type type)
+        private Component AddComponent(Type type)
         {
             foreach (RequireComponent require in type.GetCustomAttributes(typeof(RequireComponent), true))
             {
-                if (GetComponent(require.m_Type0) == null)
+                if (!components.Exists(require.m_Type0.IsInstanceOfType))
                 {
                     AddComponent(require.m_Type0);
                 }
@@ -99,68 +118,15 @@ namespace UnityEngine
             }
         }
 
-        public Component GetComponent(Type type)
+        private void Collect<T>(List<T> found, bool includeInactive)
         {
-            foreach (Component component in components)
+            if (includeInactive || activeInHierarchy)
             {
-                if (type.IsInstanceOfType(component))
-                {
-                    return component;
-                }
+                found.AddRange(components.OfType<T>());
             }
-            return null;
-        }
-
-        public T GetComponent<T>()
-        {
-            foreach (Component component in components)
+            foreach (Transform child in transform.children)
             {
-                if (component is T found)
-                {
-                    return found;
-                }
-            }
-            return default;
-        }
-
-        public T[] GetComponents<T>()
-        {
-            List<T> found = new List<T>();
-            Collect(found, false, true);
-            return found.ToArray();
-        }
-
-        public T GetComponentInChildren<T>(bool includeInactive = false)
-        {
-            T[] found = GetComponentsInChildren<T>(includeInactive);
-            return found.Length > 0 ? found[0] : default;
-        }
-
-        public T[] GetComponentsInChildren<T>(bool includeInactive = false)
-        {
-            List<T> found = new List<T>();
-            Collect(found, includeInactive, false);
-            return found.ToArray();
-        }
-
-        private void Collect<T>(List<T> found, bool includeInactive, bool selfOnly)
-        {
-            if (includeInactive || selfOnly || activeInHierarchy)
-            {
-                foreach (Component component in components)
-                {
-                    if (component is T match)
-                    {
-                        found.Add(match);
-                    }
-                }
-            }
-            if (!selfOnly)
-            {
-                foreach (Transform child in transform.children)
-                {
-                    child.gameObject.Collect(found, includeInactive, false);
-                }
+                child.gameObject.Collect(found, includeInactive);
             }
         }
     }

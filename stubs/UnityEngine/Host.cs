@@ -12,7 +12,7 @@ namespace UnityEngine
         internal static readonly List<MonoBehaviour> behaviours = new List<MonoBehaviour>();
         internal static int frame;
         private static readonly Dictionary<string, Action> scenes = new Dictionary<string, Action>();
-        private static readonly List<Object> doomed = new List<Object>();
+        internal static readonly List<Object> doomed = new List<Object>();
         private static readonly Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo>();
         private static string pendingScene;
         private static AsyncOperation pendingOperation;
@@ -47,11 +47,7 @@ namespace UnityEngine
         public static void RunFrame(float deltaTime)
         {
             Time.deltaTime = Math.Min(deltaTime, Time.maximumDeltaTime);
-            Time.time += Time.deltaTime;
             frame++;
-            Input.down.Clear();
-            Input.down.AddRange(Input.pressed);
-            Input.pressed.Clear();
             MonoBehaviour[] all = behaviours.ToArray();
             foreach (MonoBehaviour behaviour in all)
             {
@@ -97,7 +93,7 @@ namespace UnityEngine
 
         public static void PressKey(KeyCode key)
         {
-            Input.pressed.Add(key);
+            Input.down.Add(key);
         }
 
         public static void Pause()
@@ -135,23 +131,18 @@ namespace UnityEngine
 
         public static void Reset()
         {
-            foreach (GameObject gameObject in Objects())
-            {
-                gameObject.destroyed = true;
-                gameObject.components.ForEach(c => c.destroyed = true);
-            }
+            MarkDestroyed(Objects());
             roots.Clear();
             behaviours.Clear();
             scenes.Clear();
             doomed.Clear();
             pendingScene = null;
-            Input.pressed.Clear();
             Input.down.Clear();
             PlayerPrefs.values = null;
-            Time.deltaTime = Time.time = 0;
+            Time.deltaTime = 0;
             Time.maximumDeltaTime = Time.DefaultMaximumDeltaTime;
             frame = 0;
-            Random.InitState(0);
+            Random.generator = new System.Random(0);
             SetScreenSize(Screen.DefaultWidth, Screen.DefaultHeight);
             SetPlatform(RuntimePlatform.Android);
             Purchasing.StoreStandIn.paying = false;
@@ -234,36 +225,24 @@ namespace UnityEngine
             }
         }
 
-        internal static void QueueDestroy(Object obj)
-        {
-            if (!doomed.Contains(obj))
-            {
-                doomed.Add(obj);
-            }
-        }
-
         internal static void DestroyNow(Object obj)
         {
-            if (!obj || obj is Transform)
+            if (!obj)
             {
                 return;
             }
             if (obj is GameObject gameObject)
             {
                 List<GameObject> tree = Tree(gameObject, new List<GameObject>());
-                List<MonoBehaviour> scripts = new List<MonoBehaviour>();
-                tree.ForEach(g => scripts.AddRange(g.GetComponents<MonoBehaviour>()));
-                scripts.ForEach(Disable);
-                scripts.ForEach(End);
+                MonoBehaviour[] scripts = gameObject.GetComponentsInChildren<MonoBehaviour>(true);
+                Array.ForEach(scripts, Disable);
+                Array.ForEach(scripts, End);
                 gameObject.transform.Detach();
-                foreach (GameObject g in tree)
-                {
-                    g.destroyed = true;
-                    g.components.ForEach(c => c.destroyed = true);
-                }
+                MarkDestroyed(tree);
             }
-            else if (obj is Component component)
+            else
             {
+                Component component = (Component)obj;
                 if (component is MonoBehaviour behaviour)
                 {
                     Disable(behaviour);
@@ -272,9 +251,14 @@ namespace UnityEngine
                 component.gameObject.components.Remove(component);
                 component.destroyed = true;
             }
-            else
+        }
+
+        private static void MarkDestroyed(List<GameObject> objects)
+        {
+            foreach (GameObject gameObject in objects)
             {
-                obj.destroyed = true;
+                gameObject.destroyed = true;
+                gameObject.components.ForEach(c => c.destroyed = true);
             }
         }
 

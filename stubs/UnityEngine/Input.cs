@@ -5,7 +5,7 @@ namespace UnityEngine
 {
     public static class Input
     {
-        internal static readonly List<KeyCode> pressed = new List<KeyCode>(), down = new List<KeyCode>();
+        internal static readonly List<KeyCode> down = new List<KeyCode>();
 
         public static bool multiTouchEnabled { get; set; } = true;
 

@@ -1,6 +1,5 @@
 // Stands in for Unity's JsonUtility: public and [SerializeField] fields of [Serializable] types.
 using System;
-using System.Collections;
 using System.Collections.Generic;
 using System.Reflection;
 using System.Runtime.CompilerServices;
@@ -12,9 +11,9 @@ namespace UnityEngine
 {
     public static class JsonUtility
     {
-        public static string ToJson(object obj, bool prettyPrint = false)
+        public static string ToJson(object obj)
         {
-            return Write(obj, obj.GetType()).ToJsonString(new JsonSerializerOptions { WriteIndented = prettyPrint, Encoder = JavaScriptEncoder.UnsafeRelaxedJsonEscaping });
+            return Write(obj, obj.GetType()).ToJsonString(new JsonSerializerOptions { Encoder = JavaScriptEncoder.UnsafeRelaxedJsonEscaping });
         }
 
         public static T FromJson<T>(string json)
@@ -28,21 +27,16 @@ namespace UnityEngine
             {
                 return (string)value ?? "";
             }
-            if (type.IsEnum)
-            {
-                return Convert.ToInt64(value);
-            }
             if (type.IsPrimitive)
             {
                 return JsonSerializer.SerializeToNode(value, type);
             }
-            Type element = Element(type);
-            if (element != null)
+            if (type.IsArray)
             {
                 JsonArray array = new JsonArray();
-                foreach (object item in (IEnumerable)value ?? Array.Empty<object>())
+                foreach (object item in (Array)value ?? Array.Empty<object>())
                 {
-                    array.Add(Write(item, element));
+                    array.Add(Write(item, type.GetElementType()));
                 }
                 return array;
             }
@@ -63,32 +57,19 @@ namespace UnityEngine
             {
                 return null;
             }
-            if (type.IsEnum)
-            {
-                return Enum.ToObject(type, node.GetValue<long>());
-            }
             if (type.IsPrimitive || type == typeof(string))
             {
                 return node.Deserialize(type);
             }
-            Type element = Element(type);
-            if (element != null)
+            if (type.IsArray)
             {
                 JsonArray array = node.AsArray();
-                IList list = type.IsArray ? Array.CreateInstance(element, array.Count) : (IList)Activator.CreateInstance(type);
+                Array items = Array.CreateInstance(type.GetElementType(), array.Count);
                 for (int i = 0; i < array.Count; i++)
                 {
-                    object item = Read(array[i], element);
-                    if (type.IsArray)
-                    {
-                        list[i] = item;
-                    }
-                    else
-                    {
-                        list.Add(item);
-                    }
+                    items.SetValue(Read(array[i], type.GetElementType()), i);
                 }
-                return list;
+                return items;
             }
             object obj = RuntimeHelpers.GetUninitializedObject(type);
             JsonObject fields = node.AsObject();
@@ -102,17 +83,10 @@ namespace UnityEngine
             return obj;
         }
 
-        private static Type Element(Type type)
-        {
-            return type.IsArray ? type.GetElementType()
-                : type.IsGenericType && type.GetGenericTypeDefinition() == typeof(List<>) ? type.GetGenericArguments()[0] : null;
-        }
-
         private static bool Supported(Type type)
         {
-            Type element = Element(type);
-            return element != null ? Element(element) == null && Supported(element)
-                : type.IsPrimitive || type.IsEnum || type == typeof(string)
+            return type.IsArray ? Supported(type.GetElementType())
+                : type.IsPrimitive || type == typeof(string)
                 || !typeof(Object).IsAssignableFrom(type) && type.Assembly != typeof(object).Assembly && type.IsDefined(typeof(SerializableAttribute), false);
         }
 

@@ -1,9 +1,6 @@
 // Stands in for Unity's Keyframe: one key of an AnimationCurve.
-using System;
-
 namespace UnityEngine
 {
-    [Serializable]
     public struct Keyframe
     {
         public float time;

@@ -9,14 +9,12 @@ namespace UnityEngine
         internal bool awoken, live, started;
         internal readonly List<Coroutine> coroutines = new List<Coroutine>();
 
-        public Coroutine StartCoroutine(IEnumerator routine)
+        public void StartCoroutine(IEnumerator routine)
         {
-            Coroutine coroutine = new Coroutine(routine, Host.frame);
             if (routine.MoveNext())
             {
-                coroutines.Add(coroutine);
+                coroutines.Add(new Coroutine(routine, Host.frame));
             }
-            return coroutine;
         }
     }
 }

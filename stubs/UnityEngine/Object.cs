@@ -23,37 +23,14 @@ namespace UnityEngine
             return !(o is null) && !o.destroyed;
         }
 
-        public override string ToString()
-        {
-            return name + " (" + GetType().FullName + ")";
-        }
-
-        public static T Instantiate<T>(T original) where T : Object
-        {
-            return Cloner.Clone(original, null, false, default, default);
-        }
-
-        public static T Instantiate<T>(T original, Transform parent) where T : Object
+        public static GameObject Instantiate(GameObject original, Transform parent)
         {
             return Cloner.Clone(original, parent, false, default, default);
         }
 
-        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
-        {
-            return Cloner.Clone(original, null, true, position, rotation);
-        }
-
-        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation, Transform parent) where T : Object
+        public static GameObject Instantiate(GameObject original, Vector3 position, Quaternion rotation, Transform parent)
         {
             return Cloner.Clone(original, parent, true, position, rotation);
-        }
-
-        public static void Destroy(Object obj)
-        {
-            if (obj)
-            {
-                Host.QueueDestroy(obj);
-            }
         }
 
         public static void DestroyImmediate(Object obj)
@@ -61,13 +38,17 @@ namespace UnityEngine
             Host.DestroyNow(obj);
         }
 
-        public static void DontDestroyOnLoad(Object target)
+        public static void DontDestroyOnLoad(GameObject target)
         {
-            GameObject gameObject = target is Component c ? c.gameObject : target as GameObject;
-            if (gameObject && gameObject.transform.parent == null)
+            if (target.transform.parent == null)
             {
-                gameObject.kept = true;
+                target.kept = true;
             }
+        }
+
+        public static void Destroy(Object obj)
+        {
+            Host.doomed.Add(obj);
         }
     }
 }

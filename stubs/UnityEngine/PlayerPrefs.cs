@@ -28,12 +28,7 @@ namespace UnityEngine
             }
         }
 
-        public static bool HasKey(string key)
-        {
-            return Values.ContainsKey(key);
-        }
-
-        public static int GetInt(string key, int defaultValue = 0)
+        public static int GetInt(string key, int defaultValue)
         {
             return Values.TryGetValue(key, out string value) && int.TryParse(value, out int result) ? result : defaultValue;
         }
@@ -43,7 +38,7 @@ namespace UnityEngine
             Values[key] = value.ToString();
         }
 
-        public static string GetString(string key, string defaultValue = "")
+        public static string GetString(string key, string defaultValue)
         {
             return Values.TryGetValue(key, out string value) ? value : defaultValue;
         }

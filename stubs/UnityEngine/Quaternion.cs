@@ -3,7 +3,6 @@ using System;
 
 namespace UnityEngine
 {
-    [Serializable]
     public struct Quaternion
     {
         public float x;
@@ -76,13 +75,8 @@ namespace UnityEngine
         public static Vector3 operator *(Quaternion q, Vector3 v)
         {
             Vector3 axis = new Vector3(q.x, q.y, q.z);
-            Vector3 t = 2 * Vector3.Cross(axis, v);
-            return v + q.w * t + Vector3.Cross(axis, t);
-        }
-
-        public override string ToString()
-        {
-            return $"({x:F5}, {y:F5}, {z:F5}, {w:F5})";
+            Vector3 t = Vector3.Cross(axis, v) * 2;
+            return v + t * q.w + Vector3.Cross(axis, t);
         }
     }
 }

@@ -5,12 +5,7 @@ namespace UnityEngine
 {
     public static class Random
     {
-        private static System.Random generator = new System.Random(0);
-
-        public static void InitState(int seed)
-        {
-            generator = new System.Random(seed);
-        }
+        internal static System.Random generator = new System.Random(0);
 
         public static float Range(float min, float max)
         {
@@ -19,7 +14,7 @@ namespace UnityEngine
 
         public static int Range(int min, int max)
         {
-            return max > min ? generator.Next(min, max) : min;
+            return generator.Next(min, max);
         }
 
         public static Vector2 insideUnitCircle

@@ -1,14 +1,12 @@
-// Stands in for Unity's Rect: a position and a size.
+// Stands in for Unity's Rect: only its size.
 namespace UnityEngine
 {
     public struct Rect
     {
-        public Vector2 position;
-        public Vector2 size;
+        public readonly Vector2 size;
 
-        public Rect(Vector2 position, Vector2 size)
+        internal Rect(Vector2 size)
         {
-            this.position = position;
             this.size = size;
         }
 

@@ -11,13 +11,13 @@ namespace UnityEngine
 
         public Vector2 anchoredPosition
         {
-            get { return localPosition; }
+            get { return new Vector2(localPosition.x, localPosition.y); }
             set { localPosition = new Vector3(value.x, value.y, localPosition.z); }
         }
 
         public Rect rect
         {
-            get { return new Rect(sizeDelta * -0.5f, sizeDelta); }
+            get { return new Rect(sizeDelta); }
         }
     }
 }

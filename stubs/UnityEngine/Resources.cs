@@ -8,12 +8,12 @@ namespace UnityEngine
     {
         public static T Load<T>(string path) where T : Object
         {
-            foreach (string extension in new[] { ".txt", ".json", ".bytes" })
+            foreach (string extension in new[] { ".txt", ".json" })
             {
                 string file = Path.Combine(AppContext.BaseDirectory, "Resources", path + extension);
-                if (typeof(T).IsAssignableFrom(typeof(TextAsset)) && File.Exists(file))
+                if (File.Exists(file))
                 {
-                    return (T)(Object)new TextAsset(File.ReadAllText(file)) { name = Path.GetFileName(path) };
+                    return (T)(Object)new TextAsset(File.ReadAllText(file));
                 }
             }
             return null;

@@ -1,9 +1,8 @@
-// Stands in for Unity's Space: the frame a rotation is given in.
+// Stands in for Unity's Space: the project only rotates in world space.
 namespace UnityEngine
 {
     public enum Space
     {
-        World,
-        Self
+        World
     }
 }

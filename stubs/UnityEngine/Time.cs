@@ -1,4 +1,4 @@
-// Stands in for Unity's Time: the frame's delta time, capped, and the time since start.
+// Stands in for Unity's Time: the frame's delta time, capped.
 namespace UnityEngine
 {
     public static class Time
@@ -6,8 +6,6 @@ namespace UnityEngine
         internal const float DefaultMaximumDeltaTime = 1 / 3f;
 
         public static float deltaTime { get; internal set; }
-
-        public static float time { get; internal set; }
 
         public static float maximumDeltaTime { get; set; } = DefaultMaximumDeltaTime;
     }

@@ -6,11 +6,8 @@ namespace UnityEngine
     [AttributeUsage(AttributeTargets.Field)]
     public sealed class Tooltip : Attribute
     {
-        public readonly string tooltip;
-
         public Tooltip(string tooltip)
         {
-            this.tooltip = tooltip;
         }
     }
 }

@@ -20,27 +20,17 @@ namespace UnityEngine
         public Transform parent
         {
             get { return parentTransform; }
-            set { SetParent(value, true); }
-        }
-
-        public Transform root
-        {
-            get { return parentTransform == null ? this : parentTransform.root; }
-        }
-
-        public int childCount
-        {
-            get { return children.Count; }
-        }
-
-        public Transform GetChild(int index)
-        {
-            return children[index];
+            set { SetParent(value); }
         }
 
         public IEnumerator GetEnumerator()
         {
             return children.ToArray().GetEnumerator();
+        }
+
+        public Transform GetChild(int index)
+        {
+            return children[index];
         }
 
         public Vector3 position
@@ -58,7 +48,6 @@ namespace UnityEngine
         public Vector3 eulerAngles
         {
             get { return rotation.eulerAngles; }
-            set { rotation = Quaternion.Euler(value.x, value.y, value.z); }
         }
 
         public Vector3 lossyScale
@@ -76,33 +65,13 @@ namespace UnityEngine
             return Divide(Quaternion.Inverse(rotation) * (point - position), lossyScale);
         }
 
-        public void Rotate(float xAngle, float yAngle, float zAngle, Space relativeTo = Space.Self)
+        public void Rotate(float xAngle, float yAngle, float zAngle, Space relativeTo)
         {
-            Quaternion turn = Quaternion.Euler(xAngle, yAngle, zAngle);
-            if (relativeTo == Space.Self)
-            {
-                localRotation = localRotation * turn;
-            }
-            else
-            {
-                rotation = turn * rotation;
-            }
+            rotation = Quaternion.Euler(xAngle, yAngle, zAngle) * rotation;
         }
 
-        public void SetParent(Transform parent)
+        public void SetParent(Transform parent, bool worldPositionStays = true)
         {
-            SetParent(parent, true);
-        }
-
-        public void SetParent(Transform parent, bool worldPositionStays)
-        {
-            for (Transform t = parent; t != null; t = t.parentTransform)
-            {
-                if (t == this)
-                {
-                    return;
-                }
-            }
             GameObject self = gameObject;
             bool was = self.activeInHierarchy;
             Vector3 worldPosition = position, worldScale = lossyScale;

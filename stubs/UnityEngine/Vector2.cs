@@ -3,7 +3,6 @@ using System;
 
 namespace UnityEngine
 {
-    [Serializable]
     public struct Vector2
     {
         public float x;
@@ -50,16 +49,6 @@ namespace UnityEngine
             return a * d;
         }
 
-        public static bool operator ==(Vector2 a, Vector2 b)
-        {
-            return a.x == b.x && a.y == b.y;
-        }
-
-        public static bool operator !=(Vector2 a, Vector2 b)
-        {
-            return !(a == b);
-        }
-
         public static implicit operator Vector2(Vector3 v)
         {
             return new Vector2(v.x, v.y);
@@ -68,11 +57,6 @@ namespace UnityEngine
         public static implicit operator Vector3(Vector2 v)
         {
             return new Vector3(v.x, v.y, 0);
-        }
-
-        public override string ToString()
-        {
-            return $"({x:F2}, {y:F2})";
         }
     }
 }

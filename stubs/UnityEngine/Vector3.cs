@@ -3,7 +3,6 @@ using System;
 
 namespace UnityEngine
 {
-    [Serializable]
     public struct Vector3
     {
         public float x;
@@ -74,26 +73,6 @@ namespace UnityEngine
         public static Vector3 operator *(Vector3 a, float d)
         {
             return new Vector3(a.x * d, a.y * d, a.z * d);
-        }
-
-        public static Vector3 operator *(float d, Vector3 a)
-        {
-            return a * d;
-        }
-
-        public static bool operator ==(Vector3 a, Vector3 b)
-        {
-            return a.x == b.x && a.y == b.y && a.z == b.z;
-        }
-
-        public static bool operator !=(Vector3 a, Vector3 b)
-        {
-            return !(a == b);
-        }
-
-        public override string ToString()
-        {
-            return $"({x:F2}, {y:F2}, {z:F2})";
         }
     }
 }

@@ -26,10 +26,9 @@ namespace Lanravex.Assets.Texts.Core
                 return Language.ForEnum(saved);
             }
 
-            var debugObject = GameObject.FindGameObjectWithTag(LanravexTags.DEBUG_OPTIONS);
-            var debugOptions = debugObject != null ? debugObject.GetComponent<DebugOptions>() : null;
+            var debugOptions = DebugOptions.Get();
 
-            return debugOptions != null && debugOptions.ShouldOverrideSystemLanguage()
+            return debugOptions.ShouldOverrideSystemLanguage()
                 ? debugOptions.GetLanguage()
                 : Language.ForEnum(LanguageEnum.en);
         }
