@@ -15,7 +15,7 @@ namespace Lanravex.Animation
     {
         public enum Property
         {
-            SCALE, POSITION_X, POSITION_Y, POSITION_Z, ALPHA
+            SCALE, POSITION_Y, ALPHA
         }
 
         public Property property;
@@ -58,11 +58,7 @@ namespace Lanravex.Animation
             }
             else
             {
-                transform.localPosition = new Vector3(
-                    property == Property.POSITION_X ? value : position.x,
-                    property == Property.POSITION_Y ? value : position.y,
-                    property == Property.POSITION_Z ? value : position.z
-                );
+                transform.localPosition = new Vector3(position.x, value, position.z);
             }
         }
     }

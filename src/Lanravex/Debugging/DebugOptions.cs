@@ -22,7 +22,7 @@ public class DebugOptions : MonoBehaviour {
 	
 	//_________________________________________________________________________
 	public bool ShouldOverrideSystemLanguage() {
-		return this.overrideSystemLanguage;
+		return false;
 	}
 	
 	//_________________________________________________________________________
