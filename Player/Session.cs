@@ -137,6 +137,10 @@ namespace Player
             {
                 return "the board is covered by " + Scene.menus.currentMenu.GetType().Name;
             }
+            if (Scene.hintTutorial.InForeground())
+            {
+                return "the board is covered by HintTutorial";
+            }
             Vector3 from = new Vector3(x, 0, z);
             Vector3 to = from + Direction.ForName(d).ToVector3();
             InputPlane plane = Scene.inputPlane;
@@ -214,6 +218,10 @@ namespace Player
                     Direction d = Direction.ALL.First(it => Math.Abs(((int)Math.Round(child.eulerAngles.y) - it.yRotation + 360) % 360) < 1);
                     s.Append("\npointer: " + Math.Round(child.position.x) + "," + Math.Round(child.position.z) + "," + d.name);
                 }
+            }
+            if (Scene.gameMenu.hintPanel.transform.Cast<Transform>().Any(child => child.name.StartsWith("AttentionArrow")))
+            {
+                s.Append("\nattention arrow");
             }
             Board(s);
             return s.ToString();

@@ -201,7 +201,11 @@ namespace Tests
             Assert.DoesNotContain("[Hint]", screen);
             Do("swipe 1 0 N");
             Assert.Contains(LEVEL3, screen);
-            Do("swipe 1 1 N", "click Hint", "click VideoHint");
+            Do("swipe 1 1 N");
+            Assert.Contains("attention arrow", screen);
+            Do("click Hint");
+            Assert.DoesNotContain("attention arrow", screen);
+            Do("click VideoHint");
             Assert.Contains("pointer: 1,0,N", screen);
             Assert.Equal(1, Scene.progress.videoHints.Remaining());
             var said = Said();
@@ -223,19 +227,25 @@ namespace Tests
             Solve(1);
             Do("click NextLevel");
             Assert.Contains("Stuck? The hint button shows the next move.", screen);
-            Do("back");
+            Do("back", "swipe 0 0 E");
             Assert.Equal("GameMenu", Menu);
+            Assert.Contains("the board is covered by HintTutorial", screen);
+            Assert.Contains("moves: 4", screen);
             Do("click Hint");
             Assert.Equal(60, Coins);
             Assert.Contains("pointer: 0,0,E", screen);
             Assert.DoesNotContain("Stuck?", screen);
             Do("swipe 0 0 E");
             Assert.Contains("Hints cost coins or a video; this one is free.", screen);
-            Do("swipe 1 0 N");
+            Do("click Hint", "swipe 1 0 N");
             Assert.Contains("Tap the hint button, then follow the pointer.", screen);
-            Do("swipe 1 1 N");
+            Do("click Hint", "swipe 1 1 N");
             Assert.Equal("HintTutorialCompletedMenu", Menu);
-            Do("click Ok", "swipe 1 2 W");
+            Do("click Ok");
+            Assert.DoesNotContain("Tap the hint", screen);
+            Do("back");
+            Assert.Equal("MainMenu", Menu);
+            Do("click Resume", "swipe 1 2 W");
             Assert.Equal("LevelCompletedMenu", Menu);
         }
 
