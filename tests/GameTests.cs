@@ -203,7 +203,7 @@ namespace Tests
             Assert.Contains(LEVEL3, screen);
             Do("swipe 1 1 N");
             Assert.Contains("attention arrow", screen);
-            Do("click Hint");
+            Do("swipe 1 0 N", "click Undo", "click Hint");
             Assert.DoesNotContain("attention arrow", screen);
             Do("click VideoHint");
             Assert.Contains("pointer: 1,0,N", screen);

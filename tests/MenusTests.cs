@@ -140,6 +140,10 @@ namespace Tests
             menus.Transition<MenuC>(Shrink(1));
             Frames(2);
             Assert.Equal(0.75, a.transform.localScale.x, 3);
+            menus.Transition<MenuB>();
+            Frames(1);
+            Assert.False(a.gameObject.activeSelf);
+            Assert.Equal(1, a.transform.localScale.x);
         }
 
         [Fact]

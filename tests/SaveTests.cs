@@ -71,6 +71,14 @@ namespace Tests
             {
                 reader.OnApplicationQuit();
             }
+            File.Delete(backup);
+            Directory.CreateDirectory(backup);
+            var failing = new ProgressFileIo<Save>(main, backup);
+            failing.WriteFileAsynchronously(save);
+            save.coins = 6;
+            failing.WriteFileAsynchronously(save);
+            failing.OnApplicationQuit();
+            Assert.Equal(6, failing.ReadFileSynchronously().coins);
         }
 
         [Fact]

@@ -1,4 +1,5 @@
 using System.Reflection;
+using Game.Tracking;
 using Lanravex.Ads.Interstitials;
 using Lanravex.Data.Events;
 using Lanravex.IAP;
@@ -85,6 +86,11 @@ namespace Tests
             analytics.LevelStarted(level, 1);
             analytics.ReportBrokenLevel(level, 2);
             Assert.Equal("Analytics level_broken 2 level_index=2, moves_left=2", Said().Trim());
+            Host.SetPlatform(RuntimePlatform.OSXEditor);
+            var inEditor = new GameObject("Analytics").AddComponent<GameAnalytics>();
+            inEditor.progress = Scene.progress;
+            inEditor.LevelCompleted(LevelId.Of(1, 4), 0);
+            Assert.Equal("", Said());
         }
 
         [Fact]

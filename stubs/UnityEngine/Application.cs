@@ -10,6 +10,11 @@ namespace UnityEngine
 
         public static RuntimePlatform platform { get; internal set; } = RuntimePlatform.Android;
 
+        public static bool isEditor
+        {
+            get { return platform == RuntimePlatform.OSXEditor; }
+        }
+
         public static int targetFrameRate { get; set; } = -1;
 
         public static string persistentDataPath

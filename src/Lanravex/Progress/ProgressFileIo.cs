@@ -64,10 +64,16 @@ namespace Lanravex.Progress {
                     break;
                 }
 
-                WriteFile(mainFilePath, workItem);
-                // The backup is refreshed only after the main file is fully written. An
-                // interrupted write therefore leaves the previous backup to read from.
-                File.Copy(mainFilePath, backupFilePath, true);
+                try {
+                    WriteFile(mainFilePath, workItem);
+                    // The backup is refreshed only after the main file is fully written. An
+                    // interrupted write therefore leaves the previous backup to read from.
+                    File.Copy(mainFilePath, backupFilePath, true);
+                } catch (Exception exception) {
+                    // The thread goes on: each queued save holds the whole progress, so the next
+                    // one that can be written brings the files up to date.
+                    Debug.LogException(exception);
+                }
             }
         }
 

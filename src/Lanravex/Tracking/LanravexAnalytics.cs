@@ -8,10 +8,10 @@ namespace Lanravex.Tracking {
         protected bool isEnabled;
 
         /// <summary>
-        /// Subclasses read the protected isEnabled; Awake sets it to true.
+        /// Subclasses read the protected isEnabled; Awake sets it, off in the editor unless forced.
         /// </summary>
         private void Awake() {
-            isEnabled = true;
+            isEnabled = !Application.isEditor || forceEnabledInEditor;
         }
     }
 }

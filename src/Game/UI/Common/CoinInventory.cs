@@ -51,7 +51,7 @@ namespace Game.UI.Common
         public void StartAnimatingIn()
         {
             amountText.text = coins.ToString();
-            // Slides from ySpan.from to the current position, so the counter must be at its
+            // Slides from the current position to ySpan.from, so the counter must be at its
             // resting place when this is called.
             inPositions = new StatePositions(rectTransform.anchoredPosition.WithY(ySpan.from), rectTransform.anchoredPosition);
             RestartTimers();

@@ -48,9 +48,12 @@ namespace Game.UI.Game
                              movesPerformed < solution.GetMoveCount() - 1 && !hintTutorial.IsActive();
             if (showArrow)
             {
-                // The arrow starts at zero scale.
-                currentAttentionArrow = Instantiate(attentionArrowPrefab, transform);
-                currentAttentionArrow.ScaleToZero();
+                // An arrow already shown stays; a new one starts at zero scale.
+                if (currentAttentionArrow == null)
+                {
+                    currentAttentionArrow = Instantiate(attentionArrowPrefab, transform);
+                    currentAttentionArrow.ScaleToZero();
+                }
             }
             else
             {

@@ -52,6 +52,17 @@ namespace Lanravex.UI.Core {
             // currentMenu changes at once, so a call made during a transition starts from the new
             // menu.
             if (currentMenu != destination) {
+                // A transition still running ends here as in Update, save that its destination
+                // goes straight on into this one.
+                if (state != State.INACTIVE) {
+                    if (state == State.ACTIVE_VEIL_OUT) {
+                        veil.ScaleToZero();
+                    }
+                    transition.RevertBothToDefaults();
+                    originMenu.TransitionOutDone();
+                    originMenu.gameObject.SetActive(false);
+                }
+
                 originMenu = currentMenu;
                 destinationMenu = destination;
 
