@@ -1,3 +1,4 @@
+using Lanravex.Constants;
 using UnityEngine;
 namespace Lanravex.Audio {
 	
@@ -14,7 +15,7 @@ public class Music : Lanravex.UI.State.Enableable {
 		this.audioSources = this.GetComponents<AudioSource>();
 		foreach (AudioSource audioSource in this.audioSources) {
 			// A missing key reads as 1, so music starts unmuted on first launch.
-			audioSource.mute = PlayerPrefs.GetInt("lanravex_audio_music_enabled", 1) == 0;
+			audioSource.mute = PlayerPrefs.GetInt(PrefConstants.KEY_AUDIO_MUSIC_ENABLED, 1) == 0;
 		}
 	}
 	
@@ -27,7 +28,7 @@ public class Music : Lanravex.UI.State.Enableable {
 		foreach (AudioSource audioSource in this.audioSources) {
 			audioSource.mute = mute;
 		}
-		PlayerPrefs.SetInt("lanravex_audio_music_enabled", mute ? 0 : 1);
+		PlayerPrefs.SetInt(PrefConstants.KEY_AUDIO_MUSIC_ENABLED, mute ? 0 : 1);
 	}
 }
 

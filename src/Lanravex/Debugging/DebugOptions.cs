@@ -1,3 +1,4 @@
+using Lanravex.Constants;
 using Lanravex.Utilities.Core;
 using UnityEngine;
 namespace Lanravex.Debugging {
@@ -17,7 +18,7 @@ public class DebugOptions : MonoBehaviour {
 	//_________________________________________________________________________
 	public static DebugOptions Get() {
 		// Requires an object with this tag and this component in the loaded scene.
-		return GameObject.FindGameObjectWithTag("Debug Options").GetComponent<DebugOptions>();
+		return GameObject.FindGameObjectWithTag(LanravexTags.DEBUG_OPTIONS).GetComponent<DebugOptions>();
 	}
 	
 	//_________________________________________________________________________

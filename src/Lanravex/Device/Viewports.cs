@@ -53,7 +53,7 @@ public class BackgroundScaler : MonoBehaviour {
 
 	public float backgroundHeight;
 	
-	private ViewportTracker viweportTracker;
+	private ViewportTracker viewportTracker;
 		
 	//_________________________________________________________________		
 	public BackgroundScaler() {
@@ -61,13 +61,13 @@ public class BackgroundScaler : MonoBehaviour {
 	
 	//_________________________________________________________________		
 	void Awake() {
-		this.viweportTracker = new ViewportTracker();
+		this.viewportTracker = new ViewportTracker();
 		this.ScaleBackground();
 	}
 
 	//_________________________________________________________________	
 	void Update() {
-		if (this.viweportTracker.HasChanged()) {
+		if (this.viewportTracker.HasChanged()) {
 			this.ScaleBackground();
 		}
 	}
