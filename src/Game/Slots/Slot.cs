@@ -143,8 +143,8 @@ namespace Game.Slots
         {
             // Reads the links set by SetNeighbors, not coordinates. The result is null before
             // those links exist and at edges.
-            GameObject gameObject = neighbors.GetForDirectionOrNull(direction);
-            return gameObject != null ? gameObject.GetComponent<Slot>() : null;
+            GameObject neighbor = neighbors.GetForDirectionOrNull(direction);
+            return neighbor != null ? neighbor.GetComponent<Slot>() : null;
         }
 
         public void SetWall(Direction direction, GameObject wall)

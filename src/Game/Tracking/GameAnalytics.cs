@@ -55,7 +55,7 @@ namespace Game.Tracking
                 {
                     values.Add("time", Times.SecondsSince(levelStartedTime));
                 }
-                AnalyticsResult result = AnalyticsEvent.LevelComplete(levelId.AnalyticsIndex(), values);
+                AnalyticsEvent.LevelComplete(levelId.AnalyticsIndex(), values);
             }
         }
 
@@ -67,7 +67,7 @@ namespace Game.Tracking
                 {
                     { "menu", menu }
                 };
-                AnalyticsResult result = AnalyticsEvent.LevelSkip(levelId.AnalyticsIndex(), values);
+                AnalyticsEvent.LevelSkip(levelId.AnalyticsIndex(), values);
             }
         }
 
@@ -79,7 +79,7 @@ namespace Game.Tracking
             {
                 Dictionary<string, object> values = CreateLevelIndexParameter(levelId);
                 values.Add("moves_left", movesLeft);
-                AnalyticsResult result = AnalyticsEvent.Custom("level_broken", values);
+                AnalyticsEvent.Custom("level_broken", values);
             }
         }
 
@@ -120,7 +120,7 @@ namespace Game.Tracking
             if (isEnabled)
             {
                 Dictionary<string, object> values = CreateLevelIndexParameter(levelId);
-                AnalyticsResult result = AnalyticsEvent.Custom(eventName, values);
+                AnalyticsEvent.Custom(eventName, values);
             }
         }
     }

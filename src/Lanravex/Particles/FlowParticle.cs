@@ -112,8 +112,7 @@ namespace Lanravex.Particles {
 
 			var particleProgress = mainMovementTimer.UpdateAndGetProgress(time);
 
-			var widgetPosition = Vector3.Lerp(adjustedPosition, destination.position, particleProgress);
-			gameObject.transform.position = widgetPosition;
+			gameObject.transform.position = Vector3.Lerp(adjustedPosition, destination.position, particleProgress);
 		}
 
 		private void UpdateAdditionalTransformations(float time) {

@@ -50,9 +50,9 @@ namespace Game.UI.Game
 
             for (int pageIndex = 0; pageIndex < textsPerPage.Length; pageIndex++)
             {
-                for (int values = 0; values < textsPerPage[pageIndex].values.Length; values++)
+                for (int textIndex = 0; textIndex < textsPerPage[pageIndex].values.Length; textIndex++)
                 {
-                    textsPerPage[pageIndex].values[values].SetActive(pageIndex == page);
+                    textsPerPage[pageIndex].values[textIndex].SetActive(pageIndex == page);
                 }
             }
 

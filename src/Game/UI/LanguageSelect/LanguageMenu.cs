@@ -19,10 +19,10 @@ namespace Game.UI.LanguageSelect
 
         private void RefreshLanguageButtons ()
         {
-            LanguageButton[] languages = GetComponentsInChildren<LanguageButton>();
-            foreach (LanguageButton language in languages)
+            LanguageButton[] buttons = GetComponentsInChildren<LanguageButton>();
+            foreach (LanguageButton button in buttons)
             {
-                language.Refresh();
+                button.Refresh();
             }
         }
 

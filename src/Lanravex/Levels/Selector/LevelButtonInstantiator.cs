@@ -50,19 +50,19 @@ namespace Lanravex.Levels.Selector
             return levelButton.gameObject;
         }
 
-        private LevelState DetermineState(int currentLevel, int completedLevels)
+        private LevelState DetermineState(int levelNo, int completedLevels)
         {
-            if (currentLevel <= completedLevels)
+            if (levelNo <= completedLevels)
             {
                 return LevelState.COMPLETED;
             }
 
-            if (currentLevel == completedLevels + 1)
+            if (levelNo == completedLevels + 1)
             {
                 return LevelState.UNLOCKED;
             }
 
-            if (currentLevel == completedLevels + 2)
+            if (levelNo == completedLevels + 2)
             {
                 return LevelState.UNLOCKABLE;
             }
