@@ -126,10 +126,10 @@ namespace Player
         private string Swipe(string[] words)
         {
             float x, z;
-            string d = words.Length == 4 ? words[3].ToUpperInvariant() : "";
+            string directionName = words.Length == 4 ? words[3].ToUpperInvariant() : "";
             if (!float.TryParse(words.Length == 4 ? words[1] : "", NumberStyles.Float, CultureInfo.InvariantCulture, out x)
                 || !float.TryParse(words[2], NumberStyles.Float, CultureInfo.InvariantCulture, out z)
-                || !Direction.ALL.Any(it => it.name == d))
+                || !Direction.ALL.Any(it => it.name == directionName))
             {
                 return "usage: swipe X Z N|E|S|W";
             }
@@ -142,7 +142,7 @@ namespace Player
                 return "the board is covered by HintTutorial";
             }
             Vector3 from = new Vector3(x, 0, z);
-            Vector3 to = from + Direction.ForName(d).ToVector3();
+            Vector3 to = from + Direction.ForName(directionName).ToVector3();
             InputPlane plane = Scene.inputPlane;
             plane.OnPointerDown(Pointer(plane, from));
             plane.OnDrag(Pointer(plane, to));
@@ -215,7 +215,7 @@ namespace Player
             {
                 if (child.name.StartsWith("Pointer"))
                 {
-                    Direction d = Direction.ALL.First(it => Math.Abs(((int)Math.Round(child.eulerAngles.y) - it.yRotation + 360) % 360) < 1);
+                    Direction d = Direction.ALL.First(it => ((int)Math.Round(child.eulerAngles.y) - it.yRotation + 360) % 360 == 0);
                     s.Append("\npointer: " + Math.Round(child.position.x) + "," + Math.Round(child.position.z) + "," + d.name);
                 }
             }

@@ -60,9 +60,9 @@ namespace UnityEngine
 
         public void SetActive(bool value)
         {
-            bool was = activeInHierarchy;
+            bool wasActive = activeInHierarchy;
             activeFlag = value;
-            Host.ActiveChanged(this, was);
+            Host.ActiveChanged(this, wasActive);
         }
 
         public static GameObject FindGameObjectWithTag(string tag)

@@ -168,11 +168,11 @@ namespace UnityEngine
             return into;
         }
 
-        internal static void ActiveChanged(GameObject gameObject, bool was)
+        internal static void ActiveChanged(GameObject gameObject, bool wasActive)
         {
-            if (was != gameObject.activeInHierarchy)
+            if (wasActive != gameObject.activeInHierarchy)
             {
-                Activate(gameObject, !was);
+                Activate(gameObject, !wasActive);
             }
         }
 

@@ -73,7 +73,7 @@ namespace UnityEngine
         public void SetParent(Transform parent, bool worldPositionStays = true)
         {
             GameObject self = gameObject;
-            bool was = self.activeInHierarchy;
+            bool wasActive = self.activeInHierarchy;
             Vector3 worldPosition = position, worldScale = lossyScale;
             Quaternion worldRotation = rotation;
             Detach();
@@ -92,7 +92,7 @@ namespace UnityEngine
                 rotation = worldRotation;
                 localScale = parent == null ? worldScale : Divide(worldScale, parent.lossyScale);
             }
-            Host.ActiveChanged(self, was);
+            Host.ActiveChanged(self, wasActive);
         }
 
         internal void Detach()
